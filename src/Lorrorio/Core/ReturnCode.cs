@@ -1,0 +1,8 @@
+namespace Lorrorio.Core
+{
+    public enum ReturnCode
+    {
+        Success,
+        Failure
+    }
+}

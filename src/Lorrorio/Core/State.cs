@@ -1,0 +1,8 @@
+namespace Lorrorio.Core
+{
+    public static class State
+    {
+        public static bool IsTracing { get; set; }
+        public static bool SuppressUI { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Lorrorio.Core
+{
+    using System;
+
+    public class SystemFolderNotDefinedException : Exception
+    {
+        public SystemFolderNotDefinedException(string message) : base(message)
+        {
+        }
+    }
+}
