@@ -69,7 +69,7 @@ namespace SetupOC2I
         }
         static void RunSetup(string subFolder)
         {
-            ExecuteCommandSync(mAppPath + @"\" + subFolder + @"\setup.exe ", mArgs);
+            ExecuteCommandSync(mAppPath + @"\" + subFolder + @"\setup.exe", mArgs);
         }
         static void ExecuteCommandSync(string executePath, string args)
         {
@@ -86,6 +86,8 @@ namespace SetupOC2I
                 proc.OutputDataReceived += OnOutputDataReceived;
                 proc.ErrorDataReceived += OnErrorDataReceived;
                 proc.Start();
+                proc.BeginOutputReadLine();
+                proc.BeginErrorReadLine();
                 // Blocks until the installer exits, so the second setup never overlaps the first.
                 proc.WaitForExit();
             }
