@@ -57,12 +57,12 @@ namespace SetupOC2I.Tests
         }
 
         [Fact]
-        public void LaunchFailureIsLoggedAndImportToolStillRuns()
+        public void LaunchFailureIsLoggedFailsAndSkipsImportTool()
         {
             Directory.CreateDirectory(Path.Combine(mDir, "data/OC"));
-            Assert.Equal(0, Run("/q", "OCI"));
+            Assert.Equal(1, Run("/q", "OCI"));
             Assert.Contains("Exception", Read("data/OC/OC.log"));
-            Assert.Equal("/q", Read("OCI/setup.log"));
+            Assert.False(File.Exists(Path.Combine(mDir, "OCI/setup.log")));
         }
 
         [Fact]

@@ -82,18 +82,21 @@ namespace SetupOC2I
                 procStartInfo.RedirectStandardOutput = true;
                 procStartInfo.RedirectStandardError = true;
 
-                var proc = new Process { StartInfo = procStartInfo, EnableRaisingEvents = true };
-                proc.OutputDataReceived += OnOutputDataReceived;
-                proc.ErrorDataReceived += OnErrorDataReceived;
-                proc.Start();
-                proc.BeginOutputReadLine();
-                proc.BeginErrorReadLine();
-                // Blocks until the installer exits, so the second setup never overlaps the first.
-                proc.WaitForExit();
+                using (var proc = new Process { StartInfo = procStartInfo, EnableRaisingEvents = true })
+                {
+                    proc.OutputDataReceived += OnOutputDataReceived;
+                    proc.ErrorDataReceived += OnErrorDataReceived;
+                    proc.Start();
+                    proc.BeginOutputReadLine();
+                    proc.BeginErrorReadLine();
+                    // Blocks until the installer exits, so the second setup never overlaps the first.
+                    proc.WaitForExit();
+                }
             }
             catch (Exception ex)
             {
-                // A launch failure is reported here but leaves the captured text unchanged.
+                // A launch failure is reported here and its message counts as captured error text.
+                Program.mError = Program.mError + ex.Message;
                 Messaging.HandleUnexpected(ex);
             }
         }
