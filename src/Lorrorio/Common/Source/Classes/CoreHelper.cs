@@ -23,7 +23,7 @@ namespace Lorrorio.Common.Source.Classes
             {
                 // This runs before AppUI.Initialize, so tracing is already on while initialization
                 // runs.
-                zzCheckForTraceGesture();
+                CheckForTraceGesture();
                 AppUI.Initialize(family, longTitle, shortTitle);
             }
             catch (SystemFolderNotDefinedException ex1)
@@ -46,16 +46,15 @@ namespace Lorrorio.Common.Source.Classes
         /// This is checked only once, at startup. Shift must be the only modifier held, because
         /// Shift with Ctrl does not match.
         /// </summary>
-        private static void zzCheckForTraceGesture()
+        private static void CheckForTraceGesture()
         {
             // REM: We turn on the ApplicationMonitor by holding down a
             //      shift key with a keystroke.
 
             if (Control.ModifierKeys == Keys.Shift)
             {
-                bool show = true;
-                ApplicationMonitor.IsVisible = show;
-                State.IsTracing = show;
+                ApplicationMonitor.IsVisible = true;
+                State.IsTracing = true;
             }
         }
 
