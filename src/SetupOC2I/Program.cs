@@ -35,9 +35,9 @@ namespace SetupOC2I
             RunSetup("OC");
             // The import tool is offered only when neither stream produced any text during the
             // first run.
-            if ((!(ErrorOccurred)))
+            if (!ErrorOccurred)
             {
-                if ((Messaging.AuditMessage("Office Connector has been installed. Would you like to install Office Connector Import as well?", MessageBoxIcon.Question) == DialogResult.Yes))
+                if (Messaging.AuditMessage("Office Connector has been installed. Would you like to install Office Connector Import as well?", MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     RunSetup("OCI");
                 }
@@ -49,7 +49,7 @@ namespace SetupOC2I
         }
         static bool IsSilent(string[] args)
         {
-            return ((args.Length != 0) && (args[0] == "/q"));
+            return args.Length != 0 && args[0] == "/q";
         }
         /// <summary>
         /// Any text on either stream counts as failure. The fields are never cleared, so text from
